@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using iGUI;
-using SimpleJSON;
 
 public class VideoManager : MonoBehaviour {
 	[SerializeField] int total;

@@ -1,0 +1,8 @@
+public enum ClimbableObstacle
+{
+	ROCK,
+	TREE,
+	COCONUT_TREE,
+	STABLE,
+	INVALID
+}

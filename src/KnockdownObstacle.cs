@@ -1,0 +1,8 @@
+public enum KnockdownObstacle
+{
+	SURFBOARD,
+	TRUNK,
+	LADDER,
+	STRAW,
+	INVALID
+}

@@ -1,0 +1,7 @@
+namespace LanteNo
+{
+	public enum EntityType
+	{
+		DEFAULT_ENTITY_TYPE
+	}
+}

@@ -1,0 +1,7 @@
+namespace LanteNo
+{
+	public enum MessageChannel
+	{
+		BROADCAST_CHANNEL
+	}
+}

@@ -1,0 +1,6 @@
+public enum TambourineEventAnimal
+{
+	CRAB,
+	OCTOPUS,
+	INVALID
+}
