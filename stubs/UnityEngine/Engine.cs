@@ -104,6 +104,13 @@ namespace UnityEngine
 		/// <summary>Clears every object and timer, as a new run of the program would.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in objects.ToList())
+			{
+				if (go.transform.parent == null)
+				{
+					DestroyNow(go);
+				}
+			}
 			objects.Clear();
 			coroutines.Clear();
 			invocations.Clear();
