@@ -109,6 +109,7 @@ public class MinigameBar : MonoBehaviour {
 				break;
 			}
 		}
+		iconCopy.Remove(solutionId);
 		
 		// Needs at least as many wrong textures as buttons, or Random.Range gets an empty range
 		// and the index fails.
@@ -126,8 +127,8 @@ public class MinigameBar : MonoBehaviour {
 		// answer and the rest are distinct wrong icons.
 		int rightButtonPos = UnityEngine.Random.Range(0, LevelLoader.CurrentInstance.CurrentWorldConfig.MinigameNumberOfButtons);
 		buttons[rightButtonPos].gameObject.GetComponent<iGUIImage>().image = itemsRightTextures[solutionId];
-		// The answer is found by comparing iconId entries with solutionId; a wrong texture index
-		// equal to solutionId would also count as right.
+		// The answer is found by comparing iconId entries with solutionId; no wrong button holds that
+		// index, since it was left out of the wrong icons above.
 		iconId[rightButtonPos] = solutionId;
 	}
 	

@@ -234,8 +234,8 @@ public class PlayerCamera : MonoBehaviour
 
     private void ShakeScreen(float amount, float time)
     {
-        // Nothing shown sets shaking back to false, so after a shake the camera no longer follows
-        // or updates the parallax until Setup runs again.
+        // OnShakeEnded sets shaking back to false when the shake is over, so the camera follows and
+        // updates the parallax again.
         shaking = true;
 
         // Stops any running tween on the camera so two shakes do not overlap.
@@ -247,7 +247,7 @@ public class PlayerCamera : MonoBehaviour
             "oncompletetarget", gameObject));
     }
 
-    private void OnShakeEnded() { }
+    private void OnShakeEnded() { shaking = false; }
 
     public void StopShaking()
     {

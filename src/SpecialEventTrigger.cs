@@ -52,6 +52,10 @@ public class SpecialEventTrigger : MonoBehaviour {
 		}
 	}
 
+	void OnTriggerEnter2D (Collider2D collider) {
+		OnSpecialEventTriggered(collider);
+	}
+
 	protected virtual void OnSpecialEventTriggered (Collider2D collider) {
 		player = collider.gameObject.GetComponent<PlayerController>();
 
