@@ -232,7 +232,7 @@ namespace UnityEngine
 				}
 				tMax = Math.Min(tMax, far);
 			}
-			if (tMax < Math.Max(tMin, 0))
+			if (tMax <= 0 || tMax < tMin)
 			{
 				return false;
 			}
