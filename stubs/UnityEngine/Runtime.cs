@@ -305,7 +305,7 @@ namespace UnityEngine
 	/// </summary>
 	public class WWW : YieldInstruction
 	{
-		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
+		private static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 		private readonly Task task;
 
 		public string url { get; private set; }
@@ -332,6 +332,12 @@ namespace UnityEngine
 					bytes = new byte[0];
 				}
 			}
+		}
+
+		/// <summary>Sends later downloads through this proxy, as http_proxy does from the start.</summary>
+		public static void SetProxy(string proxy)
+		{
+			client = new HttpClient(new HttpClientHandler { Proxy = new System.Net.WebProxy(proxy) }) { Timeout = TimeSpan.FromSeconds(20) };
 		}
 
 		private async Task Fetch(string address)
@@ -366,11 +372,21 @@ namespace UnityEngine
 			get { return task == null || task.IsCompleted; }
 		}
 
+		/// <summary>Waits for the end; reading the data after an error logs the error, as the engine does.</summary>
+		private void Read()
+		{
+			Wait();
+			if (error != null)
+			{
+				Debug.LogError("You are trying to load data from a www stream which had the following error when downloading. " + error);
+			}
+		}
+
 		public string text
 		{
 			get
 			{
-				Wait();
+				Read();
 				return System.Text.Encoding.UTF8.GetString(bytes);
 			}
 		}
@@ -379,7 +395,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				Wait();
+				Read();
 				return Texture2D.FromPng(bytes, Path.GetFileNameWithoutExtension(url));
 			}
 		}
