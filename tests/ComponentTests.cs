@@ -6,6 +6,9 @@ using Xunit;
 /// <summary>The components offered to scene makers, built in the engine stand-in as a scene would hold them.</summary>
 public class ComponentTests
 {
+	/// <summary>A scene index with no builder: an empty scene to build in.</summary>
+	private const int EmptyScene = 99;
+
 	private static T Make<T>(params object[] fields) where T : Component
 	{
 		T component = new GameObject(typeof(T).Name).AddComponent<T>();
@@ -19,11 +22,11 @@ public class ComponentTests
 	[Fact]
 	public void ChangeSceneInTimeLoadsItsSceneAfterTheScaledDelay()
 	{
-		Run.Start(5);
+		Run.Start(EmptyScene);
 		Make<ChangeSceneInTime>("timeToChangeScene", 1f, "sceneName", "Intro");
 		Time.timeScale = 0.5f;
 		Run.Do("wait 1.9");
-		Assert.Equal(5, Engine.ActiveScene);
+		Assert.Equal(EmptyScene, Engine.ActiveScene);
 		Run.Do("wait 0.2");
 		Assert.Equal(0, Engine.ActiveScene);
 	}
@@ -31,11 +34,11 @@ public class ComponentTests
 	[Fact]
 	public void ChangeSceneOnInputWaitsForItsDelayThenLoadsOnceOnTheFirstKey()
 	{
-		Run.Start(5);
+		Run.Start(EmptyScene);
 		GameObject prompt = new GameObject("InputToProceed");
 		Make<ChangeSceneOnInput>("timeToStartReceivingInput", 1f, "sceneName", "Intro", "InputToProceed", prompt);
 		Run.Do("wait 0.5", "key Space");
-		Assert.Equal(5, Engine.ActiveScene);
+		Assert.Equal(EmptyScene, Engine.ActiveScene);
 		Run.Do("wait 0.6");
 		Assert.True(prompt.activeSelf);
 		int from = Engine.Lines.Count;
@@ -48,7 +51,7 @@ public class ComponentTests
 	[Fact]
 	public void BecomeVisibleInTimeHidesItsObjectThenShowsItAfterTheDelay()
 	{
-		Run.Start(5);
+		Run.Start(EmptyScene);
 		GameObject shown = new GameObject("shown");
 		Make<BecomeVisibleInTime>("timeToBecomeVisible", 2f, "objectToBecomeVisible", shown);
 		Run.Do("wait 0.1");
@@ -60,7 +63,7 @@ public class ComponentTests
 	[Fact]
 	public void AnimationEventsDestroyTheirObjectOrReachTheHandlersTarget()
 	{
-		Run.Start(5);
+		Run.Start(EmptyScene);
 		Animator doomed = Make<Animator>().AddState("Play", 1, false, new AnimationEvent(0.5f, "OnAnimationEvent"));
 		doomed.gameObject.AddComponent<AutoDestroyOnAnimationEvent>();
 		GameObject child = new GameObject("child");
@@ -105,7 +108,7 @@ public class ComponentTests
 	[Fact]
 	public void CalCoolPlacesThreePointsAtItsLength120DegreesApartAroundUp()
 	{
-		Run.Start(5);
+		Run.Start(EmptyScene);
 		CalCool cool = Make<CalCool>("length", 2f);
 		cool.transform.position = new Vector3(5, 5, 5);
 		Run.Do("wait 0.1");
