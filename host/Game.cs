@@ -40,6 +40,7 @@ namespace Host
 			Engine.RegisterScene(IntroScene, "Intro", IntroBuilder.Build);
 			Engine.RegisterScene(VideoGalleryScene, "VideoGallery", VideoGalleryBuilder.Build);
 			Engine.RegisterScene(VideosScene, "Videos", VideosBuilder.Build);
+			Engine.RegisterScene(LevelSelectionScene, "LevelSelection", LevelSelectionBuilder.Build);
 		}
 
 		/// <summary>Ends a run as the engine does on quit: the prefs are written.</summary>
