@@ -165,10 +165,14 @@ namespace iGUI
 			get { return transform.Cast<Transform>().Select(t => t.GetComponent<iGUIElement>()).Where(e => e != null).ToList(); }
 		}
 
-		/// <summary>Makes a child element on its own object inside this one.</summary>
+		/// <summary>
+		/// Makes a child element on its own object inside this one, named by its type; a second one
+		/// of that type here gets its count (iGUIImage, iGUIImage2), so each has a path of its own.
+		/// </summary>
 		public T addElementSilent<T>() where T : iGUIElement
 		{
-			GameObject child = new GameObject(typeof(T).Name);
+			int count = items.Count(e => e.GetType() == typeof(T));
+			GameObject child = new GameObject(typeof(T).Name + (count == 0 ? "" : (count + 1).ToString()));
 			child.transform.SetParent(transform, false);
 			return child.AddComponent<T>();
 		}
