@@ -41,6 +41,7 @@ namespace Host
 			Engine.RegisterScene(VideoGalleryScene, "VideoGallery", VideoGalleryBuilder.Build);
 			Engine.RegisterScene(VideosScene, "Videos", VideosBuilder.Build);
 			Engine.RegisterScene(LevelSelectionScene, "LevelSelection", LevelSelectionBuilder.Build);
+			Engine.RegisterScene(MenuScene, "Menu", MenuBuilder.Build);
 		}
 
 		/// <summary>Ends a run as the engine does on quit: the prefs are written.</summary>
