@@ -41,7 +41,7 @@ public class VideoTests
 			Assert.Equal(6, Tiles());
 			Assert.Contains("screen: root1/slidePanel1/panel1/gridcontainer1/0-Thumb_0/1-img_Thumb [thumb1]", Run.Screen());
 			Assert.Equal(9, Commands.Find("1-img_Thumb").Count);
-			iGUIImage last = (iGUIImage)Commands.Find("iGUIPanel/iGUIContainer/8-Thumb_8/1-img_Thumb").Single();
+			iGUIImage last = (iGUIImage)Commands.Find("8-Thumb_8/1-img_Thumb").Single();
 			Assert.Equal("video_soon", last.image.name);
 			Assert.True(Shows("image3"));
 			Assert.False(Shows("image4"));
