@@ -158,6 +158,10 @@ namespace Host
 			{
 				Engine.Print("screen", "player at " + player.transform.position + " " + player.FSM.CurrentState.GetType().Name + " money " + PlayerRunStatus.GetMoneyAmount());
 			}
+			if (LevelLoader.CurrentInstance)
+			{
+				Engine.Print("screen", "level " + LevelLoader.CurrentInstance.LevelLoaded);
+			}
 		}
 
 		private static string Describe(GUIContent content)

@@ -38,6 +38,7 @@ namespace Host
 			// The level maps are read from paths relative to the Resources folder.
 			Directory.SetCurrentDirectory(Application.dataPath + "/Resources");
 			Engine.RegisterScene(IntroScene, "Intro", IntroBuilder.Build);
+			Engine.RegisterScene(GamePlayScene, "GamePlayTestScene", GamePlayBuilder.Build);
 		}
 
 		/// <summary>Ends a run as the engine does on quit: the prefs are written.</summary>

@@ -1056,7 +1056,7 @@ public class LevelLoader : MonoBehaviour
 					PlayerStatus.GetCollectedBronzeMedal(currentWorld, currentLevel)) ||
 					(specialCollectibleObjectComponent.Id == SpecialCollectibleItemId.TOM_GOLD_MEDAL &&
 					PlayerStatus.GetCollectedGoldMedal(currentWorld, currentLevel)) ||
-					PlayerStatus.GetCollectedPictogram(currentWorld, currentLevel))
+					(specialCollectibleObjectComponent.Id > SpecialCollectibleItemId.TOM_GOLD_MEDAL && PlayerStatus.GetCollectedPictogram(currentWorld, currentLevel)))
 				{
 					specialCollectibleObjectComponent.SetAlreadyCollectedAppearance();
 				}
