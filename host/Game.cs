@@ -42,6 +42,7 @@ namespace Host
 			Engine.RegisterScene(VideosScene, "Videos", VideosBuilder.Build);
 			Engine.RegisterScene(LevelSelectionScene, "LevelSelection", LevelSelectionBuilder.Build);
 			Engine.RegisterScene(MenuScene, "Menu", MenuBuilder.Build);
+			Engine.RegisterScene(GamePlayScene, "GamePlayTestScene", GamePlayBuilder.Build);
 		}
 
 		/// <summary>Ends a run as the engine does on quit: the prefs are written.</summary>
