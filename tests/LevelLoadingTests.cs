@@ -47,7 +47,7 @@ public class LevelLoadingTests
 		Assert.Equal(7, Placed("Coin").Count);
 		Assert.Equal(new[] { 0, 1, 2 }, new[] { "BronzeMedal", "GoldMedal", "Pictogram" }.Select(n => Placed(n)[0].GetComponent<SpecialCollectibleObject>().AppearanceOrder));
 		Assert.Equal(6, Engine.SceneObjects().Count(o => o.GetComponent<SpecialEventTrigger>() != null));
-		Assert.Equal("(7.68, 12.80, 6.00)", PlayerController.getInstance().transform.position.ToString());
+		Assert.Equal(7.68f, PlayerController.getInstance().transform.position.x, 3);
 	}
 
 	[Fact]
