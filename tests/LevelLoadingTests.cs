@@ -55,7 +55,7 @@ public class LevelLoadingTests
 	{
 		Run.Start(3, new Dictionary<string, int> { { "world", 1 }, { "level", 1 }, { "World1Level1BronzeMedal", 1 }, { "World1Level1Pictogram", 1 } });
 		Run.Do("wait 1");
-		Assert.Equal(new[] { "BronzeMedal(Clone)/SpriteTransparent", "GoldMedal(Clone)/Sprite", "Pictogram(Clone)/SpriteTransparent" },
+		Assert.Equal(new[] { "BronzeMedal(Clone)/SpriteTransparent", "GoldMedal(Clone)/Sprite", "Pictogram_SWIMMING(Clone)/SpriteTransparent" },
 			Placed("Sprite").Where(s => s.transform.parent.name.Contains("Medal") || s.transform.parent.name.StartsWith("Picto"))
 				.Select(s => s.transform.parent.name + "/" + s.name).OrderBy(n => n));
 	}

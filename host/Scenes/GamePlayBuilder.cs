@@ -1,7 +1,9 @@
 // Scene 3, GamePlayTestScene: the level loader with its children, inspector values and prefabs, the
 // level and world configs, the camera, the HUD, the GUI, the cutscene manager and the share script.
 // Levels count from 1 in the level configs (level N of the game is levelIndex N + 1); world 1's
-// levelIndex 7 and 8 hold the two broken maps (prefs world=1, level=6 or 7).
+// levelIndex 7 and 8 hold the two broken maps (prefs world=1, level=6 or 7). Maps: each world's
+// level 1 events.tmx, world 1 level 0 tutorial.tmx (run.tmx without a pictogram, as that level has
+// none), the others run.tmx, whose pictogram is world 1 level 2's (triathlon).
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -48,13 +50,18 @@ namespace Host
 			Gui.Set(loader, "levelEndTriggerPrefab", GamePlayPrefabs.LevelEnd());
 			Gui.Set(loader, "loadingScreenPrefab", GamePlayPrefabs.LoadingScreen());
 			GameObject sparkles = GamePlayPrefabs.Particles("CollectedParticles");
-			Gui.Set(loader, "collectiblesPrefabs", new List<GameObject>
+			List<GameObject> collectibles = new List<GameObject>
 			{
 				GamePlayPrefabs.Collectible<NormalCoin>("Coin", sparkles, 1),
 				GamePlayPrefabs.Collectible<SpecialCollectibleObject>("BronzeMedal", sparkles, 5, SpecialCollectibleItemId.TOM_BRONZE_MEDAL),
-				GamePlayPrefabs.Collectible<SpecialCollectibleObject>("GoldMedal", sparkles, 10, SpecialCollectibleItemId.TOM_GOLD_MEDAL),
-				GamePlayPrefabs.Collectible<SpecialCollectibleObject>("Pictogram", sparkles, 20, SpecialCollectibleItemId.SWIMMING)
-			});
+				GamePlayPrefabs.Collectible<SpecialCollectibleObject>("GoldMedal", sparkles, 10, SpecialCollectibleItemId.TOM_GOLD_MEDAL)
+			};
+			// One pictogram prefab per sport, named as the maps' PrefabName (e.g. Pictogram_TRIATHLON).
+			for (SpecialCollectibleItemId id = SpecialCollectibleItemId.SWIMMING; id <= SpecialCollectibleItemId.ATHLETICS; id++)
+			{
+				collectibles.Add(GamePlayPrefabs.Collectible<SpecialCollectibleObject>("Pictogram_" + id, sparkles, 20, id));
+			}
+			Gui.Set(loader, "collectiblesPrefabs", collectibles);
 			Gui.Set(loader, "playerCamera", playerCamera);
 			Gui.Set(loader, "hudManager", Hud());
 			Gui.Set(loader, "levelConfigList", Levels());
@@ -112,7 +119,7 @@ namespace Host
 			{
 				for (int level = 1; level <= 6; level++)
 				{
-					levels.Add(Level(world, level, level == 2 ? "events.tmx" : "run.tmx", events));
+					levels.Add(Level(world, level, level == 2 ? "events.tmx" : world == 1 && level == 1 ? "tutorial.tmx" : "run.tmx", events));
 				}
 			}
 			levels.Add(Level(1, 7, "broken_tilesize.tmx", events));

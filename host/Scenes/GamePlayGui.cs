@@ -1,4 +1,5 @@
-// Scene 3, GamePlayTestScene: the iGUI tree of iGUICode_GamePlayTestScene and its inspector arrays.
+// Scene 3, GamePlayTestScene: the iGUI tree of iGUICode_GamePlayTestScene and its inspector arrays
+// (the tutorial texts in both languages; the pictograms' names, share texts and images as the menu's).
 using System.Collections.Generic;
 using System.Linq;
 using iGUI;
@@ -51,6 +52,21 @@ container12: image21 cardSport cardText image22 image23";
 			gui.miniGameBarThumbs = Textures("Hud/thumb_full", "Hud/thumb_low");
 			Gui.Set(gui, "cardsObjects", Objects(elements, "cardText", "cardSport", "image21"));
 			Gui.Set(gui, "tutorialObjs", Objects(elements, "label6", "label7", "label8", "label9", "label10", "label11", "label12"));
+			Gui.Set(gui, "tutorialTextPT", new[]
+			{
+				"Toque na tela para pular.", "Segure o toque para pular mais alto.", "Toque de novo no ar para um pulo duplo.",
+				"Colete moedas para somar pontos.", "Pegue as medalhas e o card do esporte.", "Desvie dos obstáculos e dos buracos.",
+				"Nos desafios, escolha o item certo antes do tempo acabar."
+			});
+			Gui.Set(gui, "tutorialTextEN", new[]
+			{
+				"Tap the screen to jump.", "Hold your tap to jump higher.", "Tap again in the air to jump twice.",
+				"Collect coins to score points.", "Grab the medals and the sport's card.", "Keep clear of obstacles and holes.",
+				"In the challenges, pick the right item before time runs out."
+			});
+			gui.pictogramsNames = MenuBuilder.Entries<RioNames>(false);
+			gui.share = MenuBuilder.Entries<PictoShare>(true);
+			gui.pictograms = Textures(gui.share.Select(p => "Collections/Pictos/" + p.pictoId.ToString().Replace("_", "").ToLower()).ToArray());
 			return gui;
 		}
 

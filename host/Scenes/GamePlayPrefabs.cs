@@ -227,7 +227,9 @@ namespace Host
 		/// <summary>
 		/// The player: controller, mover on the Scenario layer, box and kinematic body on the Player
 		/// layer, the animator child whose events reach PlayerController.AnimationEventHandler,
-		/// particles, feet and paddle points, and the state label.
+		/// particles, feet and paddle points, and the state label. On the sample maps (5.12 units a
+		/// tile) a tap jumps about 3.7 units high and 9.8 far, over an obstacle; a held tap or a second
+		/// jump clears a gap or a one-tile wall; a wall bounces the player back some 6 units.
 		/// </summary>
 		public static GameObject Player()
 		{
@@ -251,7 +253,7 @@ namespace Host
 				Gui.Set(player, "secondJumpSpeed", 12f);
 				Gui.Set(player, "enteringMinigameMinSpeed", 1f);
 				Gui.Set(player, "onCollideWithObstacleKnockbackSpeed", new Vector2(-3, 6));
-				Gui.Set(player, "verticalSpeedOnBounce", 5f);
+				Gui.Set(player, "verticalSpeedOnBounce", 8f);
 				Gui.Set(player, "timeToGetToMinigameSpeed", 1f);
 				Gui.Set(player, "standingUpDuration", 0.5f);
 				Gui.Set(player, "playerCollider", p.GetComponent<BoxCollider2D>());

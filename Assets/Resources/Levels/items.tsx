@@ -18,7 +18,7 @@
  </tile>
  <tile id="3">
   <properties>
-   <property name="PrefabName" value="Pictogram"/>
+   <property name="PrefabName" value="Pictogram_SWIMMING"/>
   </properties>
  </tile>
  <tile id="4">
@@ -29,6 +29,11 @@
  <tile id="5">
   <properties>
    <property name="ObstacleIndex" value="2"/>
+  </properties>
+ </tile>
+ <tile id="8">
+  <properties>
+   <property name="PrefabName" value="Pictogram_TRIATHLON"/>
   </properties>
  </tile>
 </tileset>
