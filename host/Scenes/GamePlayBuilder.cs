@@ -1,7 +1,8 @@
 // Scene 3, GamePlayTestScene: the level loader with its children, inspector values and prefabs, the
 // level and world configs, the camera, the HUD, the GUI, the cutscene manager and the share script.
 // Levels count from 1 in the level configs (level N of the game is levelIndex N + 1); world 1's
-// levelIndex 7 and 8 hold the two broken maps (prefs world=1, level=6 or 7).
+// levelIndex 7 and 8 hold the two broken maps (prefs world=1, level=6 or 7), 9 a special event with
+// an unknown ExtraParameter (level=8).
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -97,16 +98,14 @@ namespace Host
 			Gui.Set(bar, "buttons", new List<GameObject>(new GameObject[6]));
 			Gui.Set(bar, "ticks", new List<GameObject>(new GameObject[6]));
 			Gui.Set(bar, "iconId", new List<int>());
-			Gui.Set(bar, "itemsIds", new List<SpecialEventId>());
-			Gui.Set(bar, "itemsRightTextures", new List<Texture2D>());
-			Gui.Set(bar, "itemsWrongTextures", new List<Texture2D>());
+			SpecialEventPrefabs.MinigameItems(bar);
 			Gui.Set(manager, "minigameBar", bar);
 			return manager;
 		}
 
 		private static LevelConfigList Levels()
 		{
-			List<SpecialEventPrefabPerId> events = GamePlayPrefabs.SpecialEvents();
+			List<SpecialEventPrefabPerId> events = SpecialEventPrefabs.SpecialEvents();
 			List<LevelConfig> levels = new List<LevelConfig>();
 			for (int world = 1; world <= 4; world++)
 			{
@@ -117,6 +116,7 @@ namespace Host
 			}
 			levels.Add(Level(1, 7, "broken_tilesize.tmx", events));
 			levels.Add(Level(1, 8, "broken_image.tmx", events));
+			levels.Add(Level(1, 9, "unknown_event.tmx", events));
 			LevelConfigList list = new GameObject("LevelConfigList").AddComponent<LevelConfigList>();
 			Gui.Set(list, "levelConfigs", levels);
 			return list;

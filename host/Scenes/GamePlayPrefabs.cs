@@ -1,6 +1,6 @@
 // Scene 3, GamePlayTestScene: the prefabs that the level loader instantiates (checkpoint, death
-// zone, level end, loading screen, collectibles, obstacles, finish flags, parallax backgrounds,
-// special events) and the player.
+// zone, level end, loading screen, collectibles, obstacles, finish flags, parallax backgrounds)
+// and the player. The special events are in SpecialEventPrefabs.cs.
 using System;
 using System.Collections.Generic;
 using LanteNo;
@@ -138,90 +138,6 @@ namespace Host
 					Gui.Set(item, "spriteTransparent", transparent);
 				}
 			});
-		}
-
-		/// <summary>
-		/// A special event: its trigger box, camera focus, exit position, message on a win and the
-		/// success animation (inactive) whose events reach the trigger's AnimationEventHandler.
-		/// </summary>
-		public static GameObject SpecialEvent<T>(string name, SpecialEventId id, MessageType onWin, Action<GameObject, T> fill = null) where T : SpecialEventTrigger
-		{
-			return Engine.Prefab(name, p =>
-			{
-				Box(p, 2, 10, true);
-				T trigger = p.AddComponent<T>();
-				Gui.Set(trigger, "specialEventId", id);
-				Gui.Set(trigger, "cameraFocusPosition", Child(p, "CameraFocus", new Vector3(6, 2, 0)).transform);
-				Gui.Set(trigger, "exitPosition", Child(p, "ExitPosition", new Vector3(12, 0, 0)).transform);
-				Gui.Set(trigger, "messageOnWinMinigame", onWin);
-				GameObject success = Child(p, "SuccessAnimation");
-				success.AddComponent<Animator>().AddState("Success", 2, false, new AnimationEvent(2, "OnAnimationEvent", "AnimationEnded"));
-				success.AddComponent<AnimationEventHandler>().Setup(p, "AnimationEventHandler");
-				success.SetActive(false);
-				Gui.Set(trigger, "animationObject", success);
-				if (fill != null)
-				{
-					fill(p, trigger);
-				}
-			});
-		}
-
-		/// <summary>What stands in an event's way: a sprite, with an animator of the given states.</summary>
-		public static GameObject EventObstacle(string name, params string[] states)
-		{
-			return Engine.Prefab(name, p =>
-			{
-				p.AddComponent<SpriteRenderer>().sprite = Blank("Sprites/" + name.ToLower());
-				if (states.Length > 0)
-				{
-					Animator animator = p.AddComponent<Animator>();
-					foreach (string state in states)
-					{
-						animator.AddState(state, 1, false);
-					}
-				}
-			});
-		}
-
-		/// <summary>The special event prefab of each SpecialEventId that the maps use.</summary>
-		public static List<SpecialEventPrefabPerId> SpecialEvents()
-		{
-			GameObject climb = SpecialEvent<ClimbStoneEventTrigger>("ClimbEvent", SpecialEventId.CLIMB, MessageType.RUN, (p, t) =>
-			{
-				Gui.Set(t, "obstaclePosition", Child(p, "ObstaclePosition", new Vector3(3, 0, 0)).transform);
-				Gui.Set(t, "obstaclesPrefabs", new List<ClimbableObstaclePerPrefab>
-				{
-					new ClimbableObstaclePerPrefab { obstacleId = ClimbableObstacle.ROCK, obstaclePrefab = EventObstacle("Rock") },
-					new ClimbableObstaclePerPrefab { obstacleId = ClimbableObstacle.TREE, obstaclePrefab = EventObstacle("Tree") }
-				});
-			});
-			GameObject knockdown = SpecialEvent<KnockdownObstacleEventTrigger>("KnockdownEvent", SpecialEventId.KNOCK_DOWN_OBSTACLE, MessageType.RUN, (p, t) =>
-			{
-				Gui.Set(t, "obstaclePosition", Child(p, "ObstaclePosition", new Vector3(3, 0, 0)).transform);
-				Gui.Set(t, "obstaclesPrefabs", new List<ObstaclePerPrefab>
-				{
-					new ObstaclePerPrefab { obstacleId = KnockdownObstacle.TRUNK, obstaclePrefab = EventObstacle("Trunk", "Idle", "Hit") },
-					new ObstaclePerPrefab { obstacleId = KnockdownObstacle.SURFBOARD, obstaclePrefab = EventObstacle("Surfboard", "Idle", "Hit") }
-				});
-			});
-			GameObject tambourine = SpecialEvent<TambourineSpecialEventTrigger>("TambourineEvent", SpecialEventId.PLAY_DRUM, MessageType.RUN, (p, t) =>
-			{
-				Gui.Set(t, "animalPosition", Child(p, "AnimalPosition", new Vector3(3, 0, 0)).transform);
-				Gui.Set(t, "animalsPrefabs", new List<AnimalPerPrefab>
-				{
-					new AnimalPerPrefab { animalId = TambourineEventAnimal.CRAB, animalPrefab = EventObstacle("Crab", "Idle", "Dancing") },
-					new AnimalPerPrefab { animalId = TambourineEventAnimal.OCTOPUS, animalPrefab = EventObstacle("Octopus", "Idle", "Dancing") }
-				});
-			});
-			GameObject bridge = SpecialEvent<SpecialEventTrigger>("JumpBrokenBridgeEvent", SpecialEventId.JUMP_BROKEN_BRIDGE, MessageType.RUN, (p, t) => Gui.Set(t, "tagToBlink", "Bridge"));
-			GameObject swim = SpecialEvent<SpecialEventTrigger>("SwimEvent", SpecialEventId.SWIM, MessageType.RUN_WATER);
-			GameObject getOff = SpecialEvent<SpecialEventTrigger>("GetOffWaterEvent", SpecialEventId.GET_OFF_WATER, MessageType.RUN);
-			List<SpecialEventPrefabPerId> list = new List<SpecialEventPrefabPerId>();
-			foreach (GameObject prefab in new[] { climb, bridge, tambourine, knockdown, swim, getOff })
-			{
-				list.Add(new SpecialEventPrefabPerId { id = prefab.GetComponent<SpecialEventTrigger>().SpecialEventId, prefab = prefab });
-			}
-			return list;
 		}
 
 		/// <summary>
