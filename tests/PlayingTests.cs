@@ -214,8 +214,9 @@ public class PlayingTests
 	{
 		Run.Start(3, Prefs(1, 1));
 		Run.Do("wait 1");
-		// Getting off the water asks nothing (the minigame's own states are left to its bar).
+		// Getting off the water asks nothing.
 		SpecialEventTrigger getOff = Engine.SceneObjects().Select(o => o.GetComponent<SpecialEventTrigger>()).First(t => t && t.SpecialEventId == SpecialEventId.GET_OFF_WATER);
+		getOff.gameObject.SendMessage("OnTriggerEnter2D", Player.GetComponent<Collider2D>());
 		Player.CurrentSpecialEvent = getOff;
 		// A state, each message it takes and the state that follows (none: it stays).
 		string dies = "FALL_TO_DEATH:FallingToDeath DIE:Losing", air = dies + " LEVEL_ENDED: ENTER_SPECIAL_EVENT:EnteringMinigame BOUNCE:Bouncing";
@@ -230,7 +231,8 @@ public class PlayingTests
 			"EnteringMinigame INIT_SPECIAL_EVENT:PassingMinigame", "PassingMinigame RUN:Running RUN_WATER:RunningWater",
 			"RunningWater JUMP:JumpingWater ENTER_SPECIAL_EVENT:EnteringMinigame",
 			"JumpingWater RUN:RunningWater FALL:FallingWater ENTER_SPECIAL_EVENT:EnteringMinigame",
-			"FallingWater RUN:RunningWater ENTER_SPECIAL_EVENT:EnteringMinigame"
+			"FallingWater RUN:RunningWater ENTER_SPECIAL_EVENT:EnteringMinigame",
+			"WaitingForMinigameInput RIGHT_MINIGAME_ANSWER:PassingMinigame WRONG_MINIGAME_ANSWER:FailingMinigame MINIGAME_TIME_UP:FailingMinigame"
 		};
 		foreach (string[] row in table.Select(r => r.Split(' ')))
 		{
