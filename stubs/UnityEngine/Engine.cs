@@ -20,7 +20,7 @@ namespace UnityEngine
 		private static readonly List<Invocation> invocations = new List<Invocation>();
 		private static readonly List<Object> toDestroy = new List<Object>();
 		private static readonly Dictionary<int, KeyValuePair<string, Action>> builders = new Dictionary<int, KeyValuePair<string, Action>>();
-		private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		private static int pendingScene = -1;
 		private static float fixedAccumulator;
 
@@ -30,6 +30,8 @@ namespace UnityEngine
 		public static readonly List<string> Lines = new List<string>();
 		public static TextWriter Out = Console.Out;
 		public static bool QuitRequested;
+		/// <summary>Changes whenever a scene object or a component is added or removed.</summary>
+		internal static int Version;
 		public static int ActiveScene = -1;
 
 		private class Invocation
@@ -112,6 +114,7 @@ namespace UnityEngine
 				}
 			}
 			objects.Clear();
+			Version++;
 			coroutines.Clear();
 			invocations.Clear();
 			toDestroy.Clear();
@@ -168,6 +171,7 @@ namespace UnityEngine
 			if (!go.isPrefab)
 			{
 				objects.Add(go);
+				Version++;
 			}
 		}
 
@@ -321,7 +325,7 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			string key = type.FullName + ":" + name;
+			var key = (type, name);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found))
 			{
@@ -518,6 +522,7 @@ namespace UnityEngine
 					}
 					c.destroyed = true;
 					c.gameObject.components.Remove(c);
+					Version++;
 				}
 				else
 				{
@@ -550,6 +555,7 @@ namespace UnityEngine
 				go.transform.parent.children.Remove(go.transform);
 			}
 			objects.Remove(go);
+			Version++;
 		}
 
 		/// <summary>

@@ -186,6 +186,7 @@ namespace UnityEngine
 		{
 			component.gameObject = this;
 			components.Add(component);
+			Engine.Version++;
 		}
 
 		public T AddComponent<T>() where T : Component

@@ -156,26 +156,27 @@ namespace UnityEngine
 	public static class Physics2D
 	{
 		private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+		private static List<Collider2D> gathered;
+		private static int gatheredVersion = -1;
 
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 
+		/// <summary>
+		/// The enabled colliders of active scene objects. The list of all colliders is gathered again
+		/// only when objects or components were added or removed since, not for every raycast.
+		/// </summary>
 		internal static List<Collider2D> Colliders()
 		{
-			List<Collider2D> all = new List<Collider2D>();
-			foreach (GameObject go in Engine.SceneObjects())
+			if (gatheredVersion != Engine.Version)
 			{
-				if (go.activeInHierarchy)
+				gathered = new List<Collider2D>();
+				foreach (GameObject go in Engine.SceneObjects())
 				{
-					foreach (Component c in go.components)
-					{
-						if (c is Collider2D col && col.enabled && !col.destroyed)
-						{
-							all.Add(col);
-						}
-					}
+					gathered.AddRange(go.components.OfType<Collider2D>());
 				}
+				gatheredVersion = Engine.Version;
 			}
-			return all;
+			return gathered.Where(col => col.enabled && !col.destroyed && col.gameObject.activeInHierarchy).ToList();
 		}
 
 		/// <summary>The nearest enabled, non-trigger collider on the masked layers along the ray.</summary>
@@ -250,18 +251,25 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider2D> all = Colliders();
+			Bounds[] bounds = all.Select(c => c.bounds).ToArray();
+			bool[] bodies = all.Select(c => c.attachedRigidbody != null).ToArray();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			List<(Collider2D, Collider2D)> entered = new List<(Collider2D, Collider2D)>();
-			foreach (Collider2D trigger in all.Where(c => c.isTrigger))
+			for (int t = 0; t < all.Count; t++)
 			{
-				Bounds tb = trigger.bounds;
-				foreach (Collider2D other in all)
+				Collider2D trigger = all[t];
+				if (!trigger.isTrigger)
 				{
-					if (other == trigger || other.gameObject == trigger.gameObject || (other.isTrigger && other.GetHashCode() < trigger.GetHashCode()))
+					continue;
+				}
+				for (int o = 0; o < all.Count; o++)
+				{
+					Collider2D other = all[o];
+					if (o == t || other.gameObject == trigger.gameObject || (other.isTrigger && other.GetHashCode() < trigger.GetHashCode()))
 					{
 						continue;
 					}
-					if ((trigger.attachedRigidbody == null && other.attachedRigidbody == null) || !Overlap(tb, other.bounds))
+					if ((!bodies[t] && !bodies[o]) || !Overlap(bounds[t], bounds[o]))
 					{
 						continue;
 					}
