@@ -5,11 +5,6 @@ public static class AudioController
 {
 	private static bool muted;
 
-	public static bool IsMuted
-	{
-		get { return muted; }
-	}
-
 	public static void Play(string audioId)
 	{
 		if (!muted)

@@ -234,10 +234,6 @@ namespace UnityEngine
 			}
 			RunInvocations();
 			RunCoroutines();
-			foreach (Behaviour b in LiveBehaviours())
-			{
-				Call(b, "LateUpdate", null);
-			}
 			FlushDestroyed();
 			Input.Clear();
 			if (pendingScene >= 0)
@@ -377,15 +373,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			foreach (Coroutine co in coroutines.Where(c => c.owner == owner).ToList())
-			{
-				co.done = true;
-				coroutines.Remove(co);
-			}
-		}
-
 		private static void Advance(Coroutine co)
 		{
 			try
@@ -463,11 +450,6 @@ namespace UnityEngine
 		internal static void Invoke(MonoBehaviour owner, string method, float delay)
 		{
 			invocations.Add(new Invocation { owner = owner, method = method, due = Time.time + delay });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner)
-		{
-			invocations.RemoveAll(i => i.owner == owner);
 		}
 
 		private static void RunInvocations()

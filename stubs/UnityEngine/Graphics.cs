@@ -173,7 +173,6 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor = Color.black;
 	}
 
 	public class GUIStyle
@@ -183,7 +182,6 @@ namespace UnityEngine
 		public bool wordWrap;
 		public float fixedWidth;
 		public float fixedHeight;
-		public int fontSize;
 	}
 
 	public class GUIContent

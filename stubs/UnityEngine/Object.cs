@@ -244,16 +244,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>()
-		{
-			List<T> found = new List<T>(GetComponents<T>());
-			foreach (Transform child in transform.children)
-			{
-				found.AddRange(child.gameObject.GetComponentsInChildren<T>());
-			}
-			return found.ToArray();
-		}
-
 		public void SendMessage(string methodName)
 		{
 			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
@@ -344,11 +334,6 @@ namespace UnityEngine
 			return owner.GetComponentInChildren<T>();
 		}
 
-		public T[] GetComponentsInChildren<T>()
-		{
-			return owner.GetComponentsInChildren<T>();
-		}
-
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			owner.SendMessage(methodName, value, options);
@@ -368,11 +353,6 @@ namespace UnityEngine
 		{
 			get { return isEnabled; }
 			set { isEnabled = value; }
-		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return isEnabled && gameObject.activeInHierarchy; }
 		}
 	}
 
@@ -395,19 +375,9 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, args));
 		}
 
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Engine.Invoke(this, methodName, time);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelInvoke(this);
 		}
 
 		public static void print(object message)
@@ -460,11 +430,6 @@ namespace UnityEngine
 		public Vector3 up
 		{
 			get { return Vector3.up; }
-		}
-
-		public Vector3 right
-		{
-			get { return Vector3.right; }
 		}
 
 		public Vector3 TransformPoint(Vector3 point)
@@ -520,16 +485,6 @@ namespace UnityEngine
 		public Transform root
 		{
 			get { return parentTransform == null ? this : parentTransform.root; }
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
 		}
 
 		/// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>

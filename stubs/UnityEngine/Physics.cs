@@ -140,12 +140,6 @@ namespace UnityEngine
 		public Vector2 point;
 		public Vector2 normal;
 		public float distance;
-		public float fraction;
-
-		public Transform transform
-		{
-			get { return collider == null ? null : collider.transform; }
-		}
 
 		public static implicit operator bool(RaycastHit2D hit)
 		{
@@ -196,7 +190,7 @@ namespace UnityEngine
 				Vector2 normal;
 				if (RayBox(origin, dir, b, out enter, out normal) && enter <= distance && enter < best.distance)
 				{
-					best = new RaycastHit2D { collider = col, point = origin + dir * enter, normal = normal, distance = enter, fraction = float.IsInfinity(distance) ? 0 : enter / distance };
+					best = new RaycastHit2D { collider = col, point = origin + dir * enter, normal = normal, distance = enter };
 				}
 			}
 			if (best.collider == null)

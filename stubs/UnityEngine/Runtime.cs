@@ -260,11 +260,6 @@ namespace UnityEngine
 			return Values.ContainsKey(key);
 		}
 
-		public static void DeleteAll()
-		{
-			Values.Clear();
-		}
-
 		public static void Save()
 		{
 			File.WriteAllLines(FilePath, All.Select(p => p.Key + "=" + p.Value));
