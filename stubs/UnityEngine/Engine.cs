@@ -21,6 +21,7 @@ namespace UnityEngine
 		private static readonly List<Object> toDestroy = new List<Object>();
 		private static readonly Dictionary<int, KeyValuePair<string, Action>> builders = new Dictionary<int, KeyValuePair<string, Action>>();
 		private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		private static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 		private static int pendingScene = -1;
 		private static float fixedAccumulator;
 
@@ -600,7 +601,6 @@ namespace UnityEngine
 				copy.transform.SetParent(parent, false);
 			}
 			map[source.transform] = copy.transform;
-			MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 			foreach (Component c in source.components.Skip(1))
 			{
 				Component clone = (Component)memberwise.Invoke(c, null);

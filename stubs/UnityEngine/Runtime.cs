@@ -164,13 +164,14 @@ namespace UnityEngine
 					{
 						persistent = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".runner-game");
 					}
+					Directory.CreateDirectory(persistent);
 				}
-				Directory.CreateDirectory(persistent);
 				return persistent;
 			}
 			set
 			{
 				persistent = Path.GetFullPath(value);
+				Directory.CreateDirectory(persistent);
 			}
 		}
 
