@@ -5,7 +5,7 @@ using Xunit;
 
 public class LevelSelectionTests
 {
-	/// <summary>Scene 2 on saved prefs (key=value pairs), Start run; "GamePlayTestScene" made loadable.</summary>
+	/// <summary>Scene 2 on saved prefs (key=value pairs), Start run.</summary>
 	private static void Start(params object[] prefs)
 	{
 		Dictionary<string, int> saved = new Dictionary<string, int>();
@@ -14,11 +14,6 @@ public class LevelSelectionTests
 			saved[(string)prefs[i]] = (int)prefs[i + 1];
 		}
 		Run.Start(2, saved);
-		if (Engine.SceneName(3) == null)
-		{
-			// Until the gameplay scene's builder is registered, an empty one stands for it.
-			Engine.RegisterScene(3, "GamePlayTestScene", () => { });
-		}
 		Run.Do("wait 0.1");
 	}
 

@@ -99,11 +99,6 @@ namespace UnityEngine
 			return -1;
 		}
 
-		public static string SceneName(int index)
-		{
-			return builders.ContainsKey(index) ? builders[index].Key : null;
-		}
-
 		/// <summary>Clears every object and timer, as a new run of the program would.</summary>
 		public static void Reset()
 		{
