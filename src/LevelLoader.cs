@@ -493,7 +493,7 @@ public class LevelLoader : MonoBehaviour
 
 		tilePosition.x = tileset.Margin;
 		tilePosition.x += currentTile * tileset.TileWidth;
-		tilePosition.x += (currentTile - 1) * tileset.Spacing;
+		tilePosition.x += currentTile * tileset.Spacing;
 
 		tilePosition.y = tileset.Margin;
 		tilePosition.y += ((maxLinesInCurrentTileset - 1) - currentLine) * tileset.TileHeight;
@@ -1269,7 +1269,7 @@ public class LevelLoader : MonoBehaviour
 			{
 				Texture2D texture = www.texture;
 				texture.filterMode = FilterMode.Point;
-				imageLayersImages.Add(imageLayer.Name, www.texture);
+				imageLayersImages.Add(imageLayer.Name, texture);
 			}
 			else
 			{

@@ -47,8 +47,8 @@ public class SocialPlatformManager : Singleton<SocialPlatformManager> {
 	}
 
 	public void ShowLoadingPopup() {
-		// Each call makes a new instance and overwrites the reference, so only the last one is
-		// destroyed by HideLoadingPopup.
+		// A popup still shown is destroyed first, so HideLoadingPopup leaves none behind.
+		Destroy (objectLoading);
 		objectLoading = Instantiate (loading) as GameObject;
 	}
 

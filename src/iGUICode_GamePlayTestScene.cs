@@ -188,7 +188,7 @@ public iGUIImage item1;
 
 //===========HUD===========
 	[HeaderAttribute("HUD")]
-	public float[] screenHud = new float[2];
+	public float[] screenHud = new float[4];
 	public GameObject[] btnEffects = new GameObject[4];
 	public Texture2D[] buttons = new Texture2D[4];
 	/// <summary>
@@ -207,7 +207,7 @@ public iGUIImage item1;
 	[SerializeField]
 	private string[] tutorialTextEN = new string[7];
 	[SerializeField]
-	private GameObject[] tutorialObjs = new GameObject[6];
+	private GameObject[] tutorialObjs = new GameObject[7];
 
 //===========Share===========
 	public PictoShare[] share = new PictoShare[23];

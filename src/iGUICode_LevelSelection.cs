@@ -267,8 +267,7 @@ public class iGUICode_LevelSelection : MonoBehaviour
 
             if (container1.enabled)
             {
-                // Unlike the back image, this path leaves the scene without setting the "MainMenu"
-                // pref.
+                PlayerPrefs.SetInt("MainMenu", 1);
                 SceneManager.LoadScene(1);
             }
             else if (container2.enabled)

@@ -58,6 +58,7 @@ public partial class iGUICode_VideoGallery : MonoBehaviour {
 
 	void Update() {
 		if (Input.GetKeyDown (KeyCode.Escape)) {
+			PlayerPrefs.SetInt ("MainMenu", 1);
 			SceneManager.LoadScene (1);
 		}
 		// Clamps the page to 0 through the manager's page count and hides the arrow that would
@@ -90,10 +91,10 @@ public partial class iGUICode_VideoGallery : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Both arrows are re-enabled first so that only the one at a limit ends up hidden.
+	/// Both arrows are re-enabled first so that only the one at a limit ends up hidden; the panel
+	/// is shown once the page is clamped.
 	/// </summary>
 	private void LoadPage(){
-		slidePanel1.setActivePanel (gallery);
 		image3.setEnabled (true);
 		image4.setEnabled (true);
 		if (gallery >= VideoManager.getInstance ().page) {
@@ -103,6 +104,7 @@ public partial class iGUICode_VideoGallery : MonoBehaviour {
 			image4.setEnabled (false);
 			gallery = 0;
 		}
+		slidePanel1.setActivePanel (gallery);
 	}
 
 	private void Language() {

@@ -70,15 +70,30 @@ public class LanteNoTests
 		dispatcher.DispatchMessage(0, a.ID, MessageType.DIE, null, false, MessageChannel.BROADCAST_CHANNEL);
 		Assert.DoesNotContain(MessageType.DIE, a.received);
 		Assert.Contains(MessageType.DIE, b.received);
+		dispatcher.DispatchMessage(MessageType.DOUBLE_JUMP, null, MessageChannel.BROADCAST_CHANNEL);
+		Assert.All(new[] { a, b, c }, p => Assert.Contains(MessageType.DOUBLE_JUMP, p.received));
 
 		Run.Do("wait 1");
 		dispatcher.DispatchMessage(0.5, -1, c.ID, MessageType.BOUNCE, null);
+		dispatcher.DispatchMessage(0.5, -1, EntityType.DEFAULT_ENTITY_TYPE, MessageType.RUN_WATER, null, true);
 		Run.Do("wait 0.25");
 		dispatcher.DispatchDelayedMessages();
 		Assert.DoesNotContain(MessageType.BOUNCE, c.received);
 		Run.Do("wait 0.5");
 		dispatcher.DispatchDelayedMessages();
 		Assert.Contains(MessageType.BOUNCE, c.received);
+		Assert.All(new[] { a, b, c }, p => Assert.Contains(MessageType.RUN_WATER, p.received));
+	}
+
+	[Fact]
+	public void TelegramsAreEqualWithinAQuarterSecondAndNeverToNullOrAnotherType()
+	{
+		Telegram telegram = new Telegram(1.0, 1, 2, MessageType.RUN, null);
+		Assert.True(telegram == new Telegram(1.2, 1, 2, MessageType.RUN, null));
+		Assert.False(telegram == new Telegram(1.3, 1, 2, MessageType.RUN, null));
+		Assert.False(telegram.Equals(null));
+		Assert.False(telegram.Equals("RUN"));
+		Assert.False(null == telegram);
 	}
 
 	[Fact]
@@ -89,6 +104,8 @@ public class LanteNoTests
 		List<string> log = new List<string>();
 		probe.FSM.GlobalState = new Recorder("global", MessageType.DIE, log);
 		probe.ChangeState(new Recorder("first", MessageType.RUN, log));
+		probe.RevertToPreviousState();
+		Assert.True(Run.Saw("error: Trying to assign a null state to current"));
 		probe.ChangeState(new Recorder("second", MessageType.DIE, log));
 		Assert.Equal(new[] { "enter first", "exit first", "enter second" }, log);
 

@@ -97,7 +97,7 @@ public class LevelSelectionTests
 		Assert.Contains("root1/container1 \n", Screen());
 		Run.Do("key Escape");
 		Assert.Equal(1, Engine.ActiveScene);
-		Assert.False(PlayerPrefs.HasKey("MainMenu"));
+		Assert.Equal(1, PlayerPrefs.GetInt("MainMenu"));
 
 		Start();
 		Run.Do("click image2", "wait 0.1");

@@ -64,7 +64,7 @@ public class VideoTests
 			Assert.False(Shows("image4"));
 			Run.Do("key Escape");
 			Assert.Equal(1, Engine.ActiveScene);
-			Assert.Equal(0, PlayerPrefs.GetInt("MainMenu"));
+			Assert.Equal(1, PlayerPrefs.GetInt("MainMenu"));
 
 			Run.Start(4);
 			Run.Do("click image5", "wait 0.02");

@@ -13,13 +13,13 @@ namespace LanteNo
 		public const int SENDER_ID_IRRELEVANT = -1;
 
 		/// <summary>
-		/// Keyed by dispatch time, so two delayed telegrams for the same exact time cannot both be
-		/// queued; Add throws on the second.
+		/// Delayed telegrams, in the order they were sent; DispatchDelayedMessages sorts a copy by
+		/// dispatch time.
 		/// </summary>
-		private SortedDictionary<double, Telegram> priorityQ;
+		private List<Telegram> priorityQ;
 		private MessageDispatcher()
 		{
-			priorityQ = new SortedDictionary<double, Telegram>();
+			priorityQ = new List<Telegram>();
 		}
 
 		#region singleton
@@ -62,7 +62,7 @@ namespace LanteNo
 				// zero.
 				telegram.DispatchTime = currentTime + delay;
 				
-				priorityQ.Add(telegram.DispatchTime, telegram);
+				priorityQ.Add(telegram);
 			}
 		}
 
@@ -93,7 +93,7 @@ namespace LanteNo
 				
 				telegram.DispatchTime = currentTime + delay;
 				
-				priorityQ.Add(telegram.DispatchTime, telegram);
+				priorityQ.Add(telegram);
 			}
 		}
 
@@ -164,17 +164,13 @@ namespace LanteNo
 			                extraInfo);
 		}
 
-		/// <summary>
-		/// The receiver id 0 is passed through as given; delivery depends on an entity with id 0
-		/// being registered on the broadcast channel.
-		/// </summary>
 		public void DispatchMessage(MessageType message, object extraInfo, MessageChannel channel)
 		{
 			DispatchMessage(SEND_MSG_IMMEDIATELY, 
 			                SENDER_ID_IRRELEVANT,
-			                0,
 			                message,
 			                extraInfo,
+			                true,
 			                channel);
 		}
 
@@ -185,7 +181,7 @@ namespace LanteNo
 		public void DispatchDelayedMessages()
 		{
 			double currentTime = Time.time;
-			List<Telegram> queueTelegram = new List<Telegram>(priorityQ.Values);
+			List<Telegram> queueTelegram = new List<Telegram>(priorityQ);
 			
 			TelegramComparer<Telegram> comparer = new TelegramComparer<Telegram>();
 			queueTelegram.Sort(comparer);
@@ -203,7 +199,7 @@ namespace LanteNo
 				
 				// Removed even if the receiver is gone, so messages for destroyed entities are
 				// discarded.
-				priorityQ.Remove(queueTelegram[0].DispatchTime);
+				priorityQ.Remove(queueTelegram[0]);
 				queueTelegram.RemoveAt(0);
 			}
 		}

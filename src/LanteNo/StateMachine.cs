@@ -151,10 +151,11 @@ namespace LanteNo
 		/// <param name="newState">New state</param>
 		public void ChangeState(State newState)
 		{
-			// Only logged: a null state still reaches Enter below and throws.
+			// Logged and ignored, so the current state stays.
 			if (newState == null)
 			{
 				Debug.LogError("Trying to assign a null state to current");
+				return;
 			}
 
 			// The old state is saved before Exit so RevertToPreviousState can return to it.

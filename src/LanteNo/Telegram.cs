@@ -57,8 +57,9 @@ namespace LanteNo
 
 		public override bool Equals (object pMsg)
 		{
-			// Casts without checking, so comparing with null or another type throws.
-			Telegram msg = (Telegram)pMsg;
+			Telegram msg = pMsg as Telegram;
+			if (ReferenceEquals(msg, null))
+				return false;
 
 			return (
 			        System.Math.Abs(DispatchTime - msg.DispatchTime) < smallestDelay &&
@@ -68,22 +69,20 @@ namespace LanteNo
 		}
 
 		/// <summary>
-		/// Equal telegrams may hash differently, so hash-based collections will not treat them as
-		/// equal.
+		/// Leaves out the dispatch time, which Equals compares only within a tolerance.
 		/// </summary>
 		public override int GetHashCode ()
 		{
-			return base.GetHashCode ();
+			return System.HashCode.Combine(sender, receiver, message);
 		}
 
 		public static bool operator ==(Telegram msg1, Telegram msg2)
 		{
-			// Calls Equals on msg1, so comparing a null Telegram on the left with == throws.
-			return msg1.Equals(msg2);
+			return Equals(msg1, msg2);
 		}
 		public static bool operator !=(Telegram msg1, Telegram msg2)
 		{
-			return !(msg1.Equals(msg2));
+			return !Equals(msg1, msg2);
 		}
 		/// <summary>
 		/// Telegrams equal under the tolerance are neither less nor greater, even when their times
