@@ -198,8 +198,8 @@ namespace LanteNo
 					Discharge(ref pReceiver, telegram);
 				
 				// Removed even if the receiver is gone, so messages for destroyed entities are
-				// discarded.
-				priorityQ.Remove(queueTelegram[0]);
+				// discarded; by reference, since Equals matches other telegrams within a tolerance.
+				priorityQ.RemoveAll(queued => ReferenceEquals(queued, telegram));
 				queueTelegram.RemoveAt(0);
 			}
 		}
