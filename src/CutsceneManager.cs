@@ -77,11 +77,11 @@ public class CutsceneManager : MonoBehaviour {
 		} 
 		else if (world == 4 && level == 5)
 		{
-			int cutscene = iGUICode_GamePlayTestScene.getInstance ().lang;
+			int lang = iGUICode_GamePlayTestScene.getInstance ().lang;
 
 			// Any lang value other than 1 plays the Portuguese movie; only 1 plays the English
 			// one.
-			if (cutscene != 1)
+			if (lang != 1)
 				path = "Cutscenes/fase24_conclusao_pt.mp4";
 			else 
 				path = "Cutscenes/fase24_conclusao_en.mp4";

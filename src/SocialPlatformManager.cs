@@ -49,7 +49,7 @@ public class SocialPlatformManager : Singleton<SocialPlatformManager> {
 	public void ShowLoadingPopup() {
 		// A popup still shown is destroyed first, so HideLoadingPopup leaves none behind.
 		Destroy (objectLoading);
-		objectLoading = Instantiate (loading) as GameObject;
+		objectLoading = Instantiate (loading);
 	}
 
 	public void HideLoadingPopup() {

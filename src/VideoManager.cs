@@ -53,14 +53,13 @@ public class VideoManager : MonoBehaviour {
 			dbXml.LoadXml(resp_post.text);
 
 			int step = 0;
-			int mask = 0;
+			int slot = 0;
 
 			// Each rio2016/video node must have url and thumb children; a missing one makes
 			// SelectSingleNode return null and InnerText throw.
 			total = dbXml.SelectNodes ("rio2016/video").Count;
 
 			tempMedia = new Texture2D[total];
-			string[] photoXml = new string[total];
 
 			// Runs total + 1 times on purpose; the last pass, i == total, only adds the closing
 			// tile.
@@ -99,7 +98,7 @@ public class VideoManager : MonoBehaviour {
 				if(step > 5) {
 					page++;
 					step = 0;
-					mask = 0;
+					slot = 0;
 
 					// pages must be long enough for every page index reached, or this assignment
 					// throws.
@@ -112,19 +111,19 @@ public class VideoManager : MonoBehaviour {
 				} 
 
 				if (i < total) {
-					LoadGallery(i, mask, page, urlVideo, tempMedia[i]);
+					LoadGallery(i, slot, page, urlVideo, tempMedia[i]);
 				} else {
 					// The closing tile is left blank once the list reaches 32 videos; below that
 					// it shows the soonMedia image.
 					if (total >= 32) {
-						LoadGallery(i, mask, page, urlVideo, null);
+						LoadGallery(i, slot, page, urlVideo, null);
 					} else {
-						LoadGallery(i, mask, page, urlVideo, soonMedia);
+						LoadGallery(i, slot, page, urlVideo, soonMedia);
 					}
 				}
 
 				step++;
-				mask++;
+				slot++;
 			}
 
 			if(page > 0) {
@@ -136,9 +135,9 @@ public class VideoManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// alpha is the slot on the current page, 0 to 5, and picks the tile position from position.
+	/// slot is the tile's place on the current page, 0 to 5, and picks the tile position from position.
 	/// </summary>
-	void LoadGallery(int video, int alpha, int page, string url, Texture2D thumbnail) {
+	void LoadGallery(int video, int slot, int page, string url, Texture2D thumbnail) {
 		if (thumbnail != null)
 			print (thumbnail.name);
 
@@ -149,7 +148,7 @@ public class VideoManager : MonoBehaviour {
 		} else {
 			newCont = iGUICode_VideoGallery.getInstance ().gridcontainer1.addElementSilent<iGUIContainer>();
 		}
-		newCont.setPositionAndSize (new Rect (position[alpha].x, position[alpha].y, 0.32f, 0.38f));
+		newCont.setPositionAndSize (new Rect (position[slot].x, position[slot].y, 0.32f, 0.38f));
 		newCont.name = video + "-Thumb_" + video;
 		newCont.setEnabled(true);
 
@@ -195,7 +194,7 @@ public class VideoManager : MonoBehaviour {
 			SoundManager.StopMusic ();
 
 			// page url
-			string sceneToOpen = (string)caller.userData;
+			string videoUrl = (string)caller.userData;
 			string pageTitle;
 			int language = iGUICode_VideoGallery.getInstance().lang;
 			if (language != 1) {
@@ -210,7 +209,7 @@ public class VideoManager : MonoBehaviour {
 			display.pageTitle = pageTitle;
 				
 			// open url
-				InAppBrowser.OpenURL ("http://apps.gamestudio.example/rio2016/PlayVideosYoutube.php?url=" + WWW.EscapeURL(sceneToOpen) + "&title=" + WWW.EscapeURL(pageTitle), display);
+				InAppBrowser.OpenURL ("http://apps.gamestudio.example/rio2016/PlayVideosYoutube.php?url=" + WWW.EscapeURL(videoUrl) + "&title=" + WWW.EscapeURL(pageTitle), display);
 			} else {
 				SoundManager.PlaySfx ("sfx_button_locked");
 			}

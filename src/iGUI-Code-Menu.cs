@@ -147,9 +147,7 @@ public class iGUICode_Menu : MonoBehaviour {
 		}
 		// Any stored value other than 1, including the default 0 for a missing key, selects
 		// Portuguese.
-		int x = PlayerPrefs.GetInt ("version");
-
-		switch (x) {
+		switch (PlayerPrefs.GetInt ("version")) {
 		default:
 			lang = 0;
 			break;
@@ -189,7 +187,6 @@ public class iGUICode_Menu : MonoBehaviour {
 		Directory.CreateDirectory (path);
 
 		for (int i = 0; i < 23; i++) {
-			int correction = i + 1;
 			// The id name is flattened to the file stem, for example an id named Ab_Cd becomes
 			// "abcd".
 			string picto = share [i].pictoId.ToString ().Replace ("_", string.Empty).ToLower ();
@@ -208,7 +205,6 @@ public class iGUICode_Menu : MonoBehaviour {
 			
 		// Fetches the same logo file twice; the second pass overwrites the first.
 		for (int i = 0; i < 2; i++) {
-			int correction = i + 1;
 			string picto = share [i].pictoId.ToString ().Replace ("_", string.Empty).ToLower ();
 			string cardFile = Application.streamingAssetsPath + "/Cards_Share/logo_" + lang + ".png";
 			print (cardFile);
@@ -461,33 +457,33 @@ public class iGUICode_Menu : MonoBehaviour {
 			iGUIContainer container = listBox2.addElementSilent<iGUIContainer> ();
 			container.setPositionAndSize (new Rect (0.0f, 0.0f, 1, 0.32f));
 			container.name = (i + 1) + "-card_" + i;
-			iGUIImage image2 = container.addElementSilent<iGUIImage> ();
-			image2.setPositionAndSize (new Rect (0.904f, 0.051f, 0.12f, 0.7f));
-			image2.scaleMode = ScaleMode.StretchToFill;
+			iGUIImage magnifier = container.addElementSilent<iGUIImage> ();
+			magnifier.setPositionAndSize (new Rect (0.904f, 0.051f, 0.12f, 0.7f));
+			magnifier.scaleMode = ScaleMode.StretchToFill;
 			iGUILabel label = container.addElementSilent<iGUILabel>();
 			label.setPositionAndSize(new Rect(0.5f, -0.082f, 0.48f, 0.76f));
 			label.setDynamicFontSize(0.35f);
 			label.setColor(btnColor);
 			label.style.font = btnFont;
 			label.style.wordWrap = true;
-			iGUIImage image1 = container.addElementSilent<iGUIImage>();
-			image1.setPositionAndSize (new Rect (0.0f, 0.246f, 0.25f, 0.87f));
-			image1.scaleMode = ScaleMode.StretchToFill;
+			iGUIImage pictogram = container.addElementSilent<iGUIImage>();
+			pictogram.setPositionAndSize (new Rect (0.0f, 0.246f, 0.25f, 0.87f));
+			pictogram.scaleMode = ScaleMode.StretchToFill;
 
 			if (PlayerStatus.GetCollectedPictogram (row, col)) {							
 				string correctNames = PlayerStatus.GetPictogramPerLevel (row, col).ToString ().Replace ("_", string.Empty).ToLower ();
-				image1.image = (Texture2D)Resources.Load ("Collections/Pictos/" + correctNames);
-				image2.image = (Texture2D)Resources.Load ("Collections/Interface/lupa");
-				string[] aux = new string[2];
+				pictogram.image = (Texture2D)Resources.Load ("Collections/Pictos/" + correctNames);
+				magnifier.image = (Texture2D)Resources.Load ("Collections/Interface/lupa");
+				string[] cardData = new string[2];
 				int k = 0;
 
-				aux [0] = correctNames;
+				cardData [0] = correctNames;
 
 				// Finds the position of this pictogram in share; that position indexes
 				// pictogramsNames and later share again when sharing.
 				for (int j = 0; j < 23; j++) {
 					if (share [j].pictoId == PlayerStatus.GetPictogramPerLevel (row, col)) {
-						aux [1] = j.ToString ();
+						cardData [1] = j.ToString ();
 						k = j;
 					}
 				}
@@ -503,11 +499,11 @@ public class iGUICode_Menu : MonoBehaviour {
 				label.label.text = correctNames;
 				// The magnifier image carries the file stem and share index as strings for
 				// newBtnMethod to read back.
-				image2.userData = aux;
-				image2.clickCallback += new iGUIEventCallback (newBtnMethod);
+				magnifier.userData = cardData;
+				magnifier.clickCallback += new iGUIEventCallback (newBtnMethod);
 			} else {
-				image1.image = (Texture2D)Resources.Load ("Collections/Interface/slot");
-				image2.image = null;
+				pictogram.image = (Texture2D)Resources.Load ("Collections/Interface/slot");
+				magnifier.image = null;
 				label.label.text = "???? ??????";
 			}
 
@@ -532,13 +528,12 @@ public class iGUICode_Menu : MonoBehaviour {
 	/// </summary>
 	private void newBtnMethod(iGUIElement caller) {
 		AudioController.Play("sfx_button_click");
-		string[] num = new string[2];
-		num = (string[])caller.userData;
-		currentCard = num[0];
-		int.TryParse (num[1], out currentNum);
-		image4.image = (Texture2D)Resources.Load ("Collections/Base/" + num[0]);
-		cardsObjects [0].GetComponent<iGUIImage> ().image = (Texture2D)Resources.Load ("Collections/Texts/" + num[0] + "_" + lang);
-		cardsObjects [1].GetComponent<iGUIImage> ().image = (Texture2D)Resources.Load ("Collections/Sport/" + num[0] + "_" + lang);
+		string[] cardData = (string[])caller.userData;
+		currentCard = cardData[0];
+		int.TryParse (cardData[1], out currentNum);
+		image4.image = (Texture2D)Resources.Load ("Collections/Base/" + cardData[0]);
+		cardsObjects [0].GetComponent<iGUIImage> ().image = (Texture2D)Resources.Load ("Collections/Texts/" + cardData[0] + "_" + lang);
+		cardsObjects [1].GetComponent<iGUIImage> ().image = (Texture2D)Resources.Load ("Collections/Sport/" + cardData[0] + "_" + lang);
 		container7.setEnabled (true);
 	}
 
@@ -599,28 +594,28 @@ public class iGUICode_Menu : MonoBehaviour {
 
 	/// <summary>
 	/// Shares the selected card when its detail view is open, otherwise the logo with the general
-	/// text; correction picks the language entry in shareSubject and shareMain.
+	/// text; langIndex picks the language entry in shareSubject and shareMain.
 	/// </summary>
 	private void ShareBtn() {
 		string imagePath = Application.persistentDataPath + "/Cards/" + currentCard + "_" + lang + ".png";
 		string imagePathLogo = Application.persistentDataPath + "/Cards/logo_" + lang + ".png";
 		string text = string.Empty;
-		int correction = 0;
+		int langIndex = 0;
 		switch (lang) {
 		case 0:
-			correction = 0;
+			langIndex = 0;
 			text = share [currentNum].pictoPT;
 			break;
 		case 1:
-			correction = 1;
+			langIndex = 1;
 			text = share [currentNum].pictoEN;
 			break;
 		}
 
 		if (container7.enabled) {
-			shareFiles.getInstance ().shareImage (imagePath, text, shareSubject[correction]);
+			shareFiles.getInstance ().shareImage (imagePath, text, shareSubject[langIndex]);
 		} else {
-			shareFiles.getInstance ().shareImage (imagePathLogo, shareMain[correction], shareSubject[correction]);
+			shareFiles.getInstance ().shareImage (imagePathLogo, shareMain[langIndex], shareSubject[langIndex]);
 		}
 	}
 
@@ -646,8 +641,7 @@ public class iGUICode_Menu : MonoBehaviour {
 				yield break;
 			}
 
-			IndieYP.ActivityView.UIActivityType[] acts = null;
-			IndieYP.ActivityView.Share (text, subject, www.bytes, imgLength, acts);
+			IndieYP.ActivityView.Share (text, subject, www.bytes, imgLength, null);
 		} else {
 			Debug.Log ("Error load image : " + www.error);
 		}

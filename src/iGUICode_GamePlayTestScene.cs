@@ -595,7 +595,7 @@ public iGUIImage item1;
 		}
 
 		int totalPictograms = 0;
-		for (int i = 1; i <= 4; i++)
+		for (int i = 1; i <= PlayerStatus.NUMBER_OF_WORLDS; i++)
 		{
 			totalPictograms += PlayerStatus.GetTotalPictogramsPerWorld (i);
 		}
@@ -612,7 +612,7 @@ public iGUIImage item1;
 		}
 
 		int totalMedals = 0;
-		for (int i = 1; i <= 4; i++)
+		for (int i = 1; i <= PlayerStatus.NUMBER_OF_WORLDS; i++)
 		{
 			totalMedals += PlayerStatus.GetTotalMedalsPerWorld (i);
 		}
@@ -644,16 +644,7 @@ public iGUIImage item1;
 	private void Language()
 	{
 		//---Vars
-		string cardId;
-		int i, j, k;
-		//---Get Current Level
-		int currentWorld = PlayerStatus.GetCurrentWorld();
-		int currentLevel = PlayerStatus.GetCurrentLevel();
-		// Concatenated digits, for example world 2 level 3 gives "23". This value is not used
-		// further in the method.
-		cardId = "" + currentWorld.ToString() + currentLevel.ToString();
-
-		i = 0;
+		int j, k;
 		//---Titles Language
 		image12.image = (Texture2D)Resources.Load("Texts/Titles/title_paused_" + lang);
 		image13.image = (Texture2D)Resources.Load("Texts/Titles/title_tryagain_" +  lang);
@@ -723,10 +714,10 @@ public iGUIImage item1;
 //---------------------------------------------------
 	private void ShareBtn()
 	{
-		string pathEN = Application.persistentDataPath + "/Cards/" + card + "_" + lang + ".png";
+		string imagePath = Application.persistentDataPath + "/Cards/" + card + "_" + lang + ".png";
 		string logo = Application.persistentDataPath + "/Cards/logo_" + lang + ".png";
 
-		string shareLang = string.Empty;
+		string shareText = string.Empty;
 		
 		int index = 0;
 		// The last matching entry wins. If nothing matches, index stays 0 and the first entry's
@@ -741,14 +732,14 @@ public iGUIImage item1;
 		switch (lang)
 		{
 		default:
-			shareLang = share[index].pictoPT;
+			shareText = share[index].pictoPT;
 			break;
 		case 1:
-			shareLang = share[index].pictoEN;
+			shareText = share[index].pictoEN;
 			break;
 		}
 
-		shareFiles.getInstance().shareImage(pathEN, shareLang, string.Empty);
+		shareFiles.getInstance().shareImage(imagePath, shareText, string.Empty);
 	}
 
 	IEnumerator loadFromFile(string imagePath, string text, string subject)
@@ -787,14 +778,14 @@ public iGUIImage item1;
 
 		// Both sides are ints, so the division truncates. For example, 1920/1080 gives 1, and
 		// 1080/1920 gives 0.
-		float screenDPI = Screen.width/Screen.height;
+		float screenRatio = Screen.width/Screen.height;
 		label5.label.text = "" + PlayerStatus.GetCurrentWorld() + " - " + (PlayerStatus.GetCurrentLevel()+1);
 
 		// The thumb is resized only on screens wider than 1280 pixels.
 		if(Screen.width > 1280)
 		{
-			floatHorizontalSlider1.thumbStyle.fixedWidth	= screenDPI * screenHud[2];
-			floatHorizontalSlider1.thumbStyle.fixedHeight	= screenDPI * screenHud[3];
+			floatHorizontalSlider1.thumbStyle.fixedWidth	= screenRatio * screenHud[2];
+			floatHorizontalSlider1.thumbStyle.fixedHeight	= screenRatio * screenHud[3];
 		}
 	}
 	

@@ -37,9 +37,7 @@ public partial class iGUICode_VideoGallery : MonoBehaviour {
 
 	void Start() {
 
-		int x = PlayerPrefs.GetInt ("version");
-
-		switch (x) {
+		switch (PlayerPrefs.GetInt ("version")) {
 		default:
 			lang = 0;
 			break;

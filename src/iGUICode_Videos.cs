@@ -30,9 +30,9 @@ public partial class iGUICode_Videos : MonoBehaviour {
 	}
 
 	private void PlayVideo(int scene, int video) {
-		string p = "Cutscenes/" + paths [video] + ".mp4";
+		string moviePath = "Cutscenes/" + paths [video] + ".mp4";
 		// Plays the clip to completion or until a tap, then loads the scene the caller stored.
-		Handheld.PlayFullScreenMovie(p, Color.black, FullScreenMovieControlMode.CancelOnInput, FullScreenMovieScalingMode.AspectFit);
+		Handheld.PlayFullScreenMovie(moviePath, Color.black, FullScreenMovieControlMode.CancelOnInput, FullScreenMovieScalingMode.AspectFit);
 		SceneManager.LoadScene (scene);
 	}
 }
