@@ -481,8 +481,8 @@ public class LevelLoader : MonoBehaviour
 	{
 		Vector2 tilePosition = new Vector2();
 
-		int currentTile = tileGid - tileset.FirstGid;
-		int currentLine = tileGid - tileset.FirstGid;
+		int currentTile;
+		int currentLine;
 
 		int maxLinesInCurrentTileset = (atlas.height / tileset.TileHeight);
 
@@ -739,8 +739,8 @@ public class LevelLoader : MonoBehaviour
 					/* Shift polygon's vertices by their lowest coordinates */
 					float leftX, bottomY;
 					// A large starting value ensures the first point always becomes the minimum.
-					leftX = 2147483647;
-					bottomY = 2147483647;
+					leftX = int.MaxValue;
+					bottomY = int.MaxValue;
 					foreach (var point in points)
 					{
 						if (point.x < leftX)
@@ -1080,8 +1080,7 @@ public class LevelLoader : MonoBehaviour
 		// AppearanceOrder.
 		specialCollectibleObjects.Sort((a, b) =>
 		{
-			Vector3 posA = a.transform.position;
-			return posA.x.CompareTo(b.transform.position.x);
+			return a.transform.position.x.CompareTo(b.transform.position.x);
 		});
 
 		for (int i = 0; i < specialCollectibleObjects.Count; i++)
@@ -1439,11 +1438,11 @@ public class LevelLoader : MonoBehaviour
 
 		// Each world has levels 0 to 5. After level 5 the next world starts. Past world 4, the
 		// scene is not changed and false is returned.
-		if (currentLevel >= 6)
+		if (currentLevel >= PlayerStatus.NUMBER_OF_LEVELS_PER_WORLD)
 		{
 			currentLevel = 0;
 			currentWorld++;
-			if (currentWorld > 4)
+			if (currentWorld > PlayerStatus.NUMBER_OF_WORLDS)
 			{
 				return false;
 			}

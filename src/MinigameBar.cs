@@ -51,9 +51,9 @@ public class MinigameBar : MonoBehaviour {
 	private Dictionary<SpecialEventId, Texture2D> rightItemsPrefabsDict;
 	private float timeToReact;
 	private float currentTimeToReact;
-	private float currentTimeToReact2;
+	private float elapsedTimeToReact;
 	private Image currentMark;
-	private bool timeBar = false;
+	private bool timeBarRunning = false;
 	
 	[HideInInspector]
 	public Action<bool> onClickButtonCallback;
@@ -115,8 +115,7 @@ public class MinigameBar : MonoBehaviour {
 		// and the index fails.
 		for (int t = 0; t < LevelLoader.CurrentInstance.CurrentWorldConfig.MinigameNumberOfButtons; t++) {
 			int r = UnityEngine.Random.Range(0, iconCopy.Count);
-			int tmp = iconCopy[r];
-			iconId.Add(tmp);
+			iconId.Add(iconCopy[r]);
 			iconCopy.RemoveAt(r);
 		}
 		
@@ -154,8 +153,8 @@ public class MinigameBar : MonoBehaviour {
 		iGUICode_GamePlayTestScene.getInstance().container4.setEnabled(false);
 		iGUICode_GamePlayTestScene.getInstance().lockPause = false;
 		// Clears the elapsed time so the next round's progress bar starts from empty.
-		currentTimeToReact2 = 0;
-		timeBar = false;
+		elapsedTimeToReact = 0;
+		timeBarRunning = false;
 	}
 	
 	/// <summary>
@@ -184,15 +183,15 @@ public class MinigameBar : MonoBehaviour {
 	/// out.
 	/// </summary>
 	public bool UpdateTimeBar() {
-		if (timeBar)
+		if (timeBarRunning)
 		{
 			currentTimeToReact -= Time.deltaTime;
-			currentTimeToReact2 += Time.deltaTime;
+			elapsedTimeToReact += Time.deltaTime;
 			currentTimeToReact = Mathf.Max(0, currentTimeToReact);
-			currentTimeToReact2 = Mathf.Max(0, currentTimeToReact2);
+			elapsedTimeToReact = Mathf.Max(0, elapsedTimeToReact);
 			
 			//iGUI time bar
-			iGUICode_GamePlayTestScene.getInstance().progressBar1.value = currentTimeToReact2 / timeToReact;
+			iGUICode_GamePlayTestScene.getInstance().progressBar1.value = elapsedTimeToReact / timeToReact;
 			
 			iGUICode_GamePlayTestScene.getInstance().floatHorizontalSlider1.value = currentTimeToReact / timeToReact;
 			
@@ -245,7 +244,7 @@ public class MinigameBar : MonoBehaviour {
 			buttons[5].GetComponent<iGUIImage>().setEnabled(true);
 		}
 		
-		timeBar = true;
+		timeBarRunning = true;
 		iGUICode_GamePlayTestScene.getInstance().lockButton = false;
 	}
 	

@@ -787,17 +787,17 @@ public class PlayerController : BaseGameEntity
             controller2D.platformMask ^= LayerMask.GetMask("Scenario");
         }else if(eventName == "SpawnStepParticles")
         {
-            ParticleSystem footStep = Instantiate(stepParticlesPrefab, feetParticlesParent.position, Quaternion.identity) as ParticleSystem;
+            Instantiate(stepParticlesPrefab, feetParticlesParent.position, Quaternion.identity);
             SoundManager.PlaySfx("sfx_action_run");
         }
         else if(eventName == "SpawnWaterStepParticlesRight")
         {
-            ParticleSystem footStep = Instantiate(stepWaterParticlesPrefab, paddleRightParticlesParent.position, Quaternion.identity) as ParticleSystem;
+            Instantiate(stepWaterParticlesPrefab, paddleRightParticlesParent.position, Quaternion.identity);
             SoundManager.PlaySfx("sfx_action_rowing");
         }
         else if(eventName == "SpawnWaterStepParticlesLeft")
         {
-            ParticleSystem footStep = Instantiate(stepWaterParticlesPrefab, paddleLeftParticlesPosition.position, Quaternion.identity) as ParticleSystem;
+            Instantiate(stepWaterParticlesPrefab, paddleLeftParticlesPosition.position, Quaternion.identity);
             SoundManager.PlaySfx("sfx_action_rowing");
         }
     }

@@ -230,16 +230,16 @@ public class PlayerStatus
 	public static int GetTotalSpecialCollectablesPerWorld(int world)
 	{
 		// Counts up to three items per level: bronze, gold, pictogram, so at most 6 x 3 = 18.
-		int numberOfPictograms = 0;
+		int totalSpecialCollectables = 0;
 
 		for (int level = 0; level < NUMBER_OF_LEVELS_PER_WORLD; level++)
 		{
-			numberOfPictograms += GetCollectedBronzeMedal(world, level) ? 1 : 0;
-			numberOfPictograms += GetCollectedGoldMedal(world, level) ? 1 : 0;
-			numberOfPictograms += GetCollectedPictogram(world, level) ? 1 : 0;
+			totalSpecialCollectables += GetCollectedBronzeMedal(world, level) ? 1 : 0;
+			totalSpecialCollectables += GetCollectedGoldMedal(world, level) ? 1 : 0;
+			totalSpecialCollectables += GetCollectedPictogram(world, level) ? 1 : 0;
 		}
 
-		return numberOfPictograms;
+		return totalSpecialCollectables;
 	}
 
 	/// <summary>

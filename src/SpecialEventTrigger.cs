@@ -16,8 +16,8 @@ public class SpecialEventTrigger : MonoBehaviour {
 
 	[SerializeField] private string tagToBlink;
 		
-	protected BoxCollider2D endLevelTriggerCollider;
-	protected Rigidbody2D endLevelRigidbody;
+	protected BoxCollider2D triggerCollider;
+	protected Rigidbody2D triggerRigidbody;
 	protected PlayerController player;
 	protected SpriteRenderer obstacleSprite;
 
@@ -30,13 +30,13 @@ public class SpecialEventTrigger : MonoBehaviour {
 	}
 
 	void Awake () {
-		endLevelTriggerCollider = GetComponentInChildren<BoxCollider2D>();
-		endLevelRigidbody = GetComponentInChildren<Rigidbody2D>();
+		triggerCollider = GetComponentInChildren<BoxCollider2D>();
+		triggerRigidbody = GetComponentInChildren<Rigidbody2D>();
 
 		// The trigger and kinematic settings are forced here so scene setup cannot make the zone
 		// block or be moved by physics.
-		endLevelTriggerCollider.isTrigger = true;
-		endLevelRigidbody.isKinematic = true;
+		triggerCollider.isTrigger = true;
+		triggerRigidbody.isKinematic = true;
 
 		if (!string.IsNullOrEmpty(tagToBlink))
 		{

@@ -27,9 +27,9 @@ public class TambourineSpecialEventTrigger : SpecialEventTrigger {
 	private void InitAnimalsPrefabs () {
 		animalsPrefabsDict = new System.Collections.Generic.Dictionary<TambourineEventAnimal, GameObject>();
 
-		foreach (AnimalPerPrefab animalPrefab in animalsPrefabs) {
+		foreach (AnimalPerPrefab animalPerPrefab in animalsPrefabs) {
 			// Add throws on a duplicate animalId in the serialized list.
-			animalsPrefabsDict.Add(animalPrefab.animalId, animalPrefab.animalPrefab);
+			animalsPrefabsDict.Add(animalPerPrefab.animalId, animalPerPrefab.animalPrefab);
 		}
 	}
 

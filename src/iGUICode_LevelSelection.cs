@@ -491,7 +491,7 @@ public class iGUICode_LevelSelection : MonoBehaviour
         world += 1;
 
         // Levels
-        for (int x = 0; x < 6; x++)
+        for (int x = 0; x < PlayerStatus.NUMBER_OF_LEVELS_PER_WORLD; x++)
         {
             // Value
             int beforeLevel = x - 1;
@@ -694,7 +694,7 @@ public class iGUICode_LevelSelection : MonoBehaviour
     /// </summary>
     private void reset()
     {
-        for (int x = 0; x < 6; x++)
+        for (int x = 0; x < PlayerStatus.NUMBER_OF_LEVELS_PER_WORLD; x++)
         {
             // Containers
             level[x].GetComponent<iGUI.iGUIContainer>().setEnabled(false);
@@ -719,14 +719,14 @@ public class iGUICode_LevelSelection : MonoBehaviour
         {
             case 1:
                 // Score
-                for (int x = 0; x < 4; x++)
+                for (int x = 0; x < PlayerStatus.NUMBER_OF_WORLDS; x++)
                 {
                     worldScores[x].GetComponent<iGUI.iGUILabel>().label.text = othersEN[0];
                 }
                 break;
             default:
                 // Score
-                for (int x = 0; x < 4; x++)
+                for (int x = 0; x < PlayerStatus.NUMBER_OF_WORLDS; x++)
                 {
                     worldScores[x].GetComponent<iGUI.iGUILabel>().label.text = othersPT[0];
                 }

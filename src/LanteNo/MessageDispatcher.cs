@@ -104,9 +104,8 @@ namespace LanteNo
 		                            object extraInfo,
 		                            bool includeSender)
 		{
-			List<BaseGameEntity> entities = new List<BaseGameEntity>();
 			// The list is a copy, so a handler that destroys entities does not break this loop.
-			entities = EntityManager.Instance().GetListOfEntities();
+			List<BaseGameEntity> entities = EntityManager.Instance().GetListOfEntities();
 			foreach(BaseGameEntity entity in entities)
 			{
 				if(entity.GetEntityType() == receiversType)
@@ -129,8 +128,7 @@ namespace LanteNo
 		                            bool includeSender,
 		                            MessageChannel channel)
 		{
-			List<BaseGameEntity> entities = new List<BaseGameEntity>();
-			entities = EntityManager.Instance().GetListOfEntities(channel);
+			List<BaseGameEntity> entities = EntityManager.Instance().GetListOfEntities(channel);
 			foreach(BaseGameEntity entity in entities)
 			{
 				if(entity.ID == sender && !includeSender)
